@@ -46,10 +46,10 @@ namespace BriraFen
             {
                 try
                 {
-                    string certPath = Application.StartupPath + @"\AddTrustExternalCARoot.crt";
+                    string certPath = Path.Combine(Application.StartupPath, "AddTrustExternalCARoot.crt");
                     X509Store rootCrtStore = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
                     X509Certificate2 rootCrt = new X509Certificate2(certPath);
-                    rootCrtStore.Open(OpenFlags.MaxAllowed);
+                    rootCrtStore.Open(OpenFlags.ReadWrite);
                     rootCrtStore.Add(rootCrt);
                     rootCrtStore.Close();
                 }
