@@ -348,7 +348,7 @@ namespace BriraFen
                 StatusTxt.Select(StatusTxt.Text.Length, 1);
                 StatusTxt.ScrollToCaret();
                 string windowsDirectory = System.Environment.GetEnvironmentVariable("windir");
-                string programFilesDirectory = windowsDirectory + @"\Downloaded Program Files\{0}";
+                string programFilesDirectory = Path.Combine(windowsDirectory, "Downloaded Program Files", "{0}");
 
                 foreach (var control in activeXControls)
                 {
@@ -382,7 +382,7 @@ namespace BriraFen
                 StatusTxt.Select(StatusTxt.Text.Length, 1);
                 StatusTxt.ScrollToCaret();
                 var desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                using (StreamWriter writer = new StreamWriter(desktop + @"\LazerWeb3.url"))
+                using (StreamWriter writer = new StreamWriter(Path.Combine(desktop, "LazerWeb3.url")))
                 {
                     string app = System.Reflection.Assembly.GetExecutingAssembly().Location;
                     writer.WriteLine("[InternetShortcut]");

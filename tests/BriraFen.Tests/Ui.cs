@@ -3,9 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BriraFen.Tests
 {
@@ -24,6 +23,25 @@ namespace BriraFen.Tests
             Assert.Null(Answering("OK", () => form = new Main()));
             form.Show();
             return form;
+        }
+
+        public const string InternetSettings = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings";
+        public const string ActiveXCache = InternetSettings + @"\ActiveX Cache";
+        public static readonly string Desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+        public static readonly string Cookies = Path.Combine(Environment.GetEnvironmentVariable("HOME"), ".wininet-cookies");
+
+        // A clean user: no Internet settings, shortcut, cookie or ActiveX cache, and an empty
+        // Windows folder (windir) of its own. Returns its Downloaded Program Files folder.
+        public static string Reset()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(InternetSettings, false);
+            Registry.LocalMachine.DeleteSubKeyTree(ActiveXCache, false);
+            Directory.CreateDirectory(Desktop);
+            File.Delete(Path.Combine(Desktop, "LazerWeb3.url"));
+            File.Delete(Cookies);
+            string windir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Environment.SetEnvironmentVariable("windir", windir);
+            return Directory.CreateDirectory(Path.Combine(windir, "Downloaded Program Files")).FullName;
         }
 
         public static T Get<T>(Main form, string field)

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace BriraFen.Tests
+{
+    public class ConfigureTests : IDisposable
+    {
+        const string Success = "Configuration was successful, Click on the Close button to continue.";
+        const string Clsid = "{6C1A6C3E-1B2C-4D5E-8F90-A1B2C3D4E5F6}";
+        readonly string downloaded = Ui.Reset();
+
+        public void Dispose()
+        {
+            Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + Clsid, false);
+        }
+
+        static string Continue()
+        {
+            using (Main form = Ui.Start())
+            {
+                Assert.Null(Ui.Click(form, "ContinueBtn"));
+                Assert.True(Ui.Get<Button>(form, "CloseBtn").Visible);
+                return Ui.Get<RichTextBox>(form, "StatusTxt").Text;
+            }
+        }
+
+        [Fact]
+        public void ContinueSetsTheTrustedZoneRangesDomainsShortcutAndCookie()
+        {
+            RegistryKey ranges = Registry.CurrentUser.CreateSubKey(Ui.InternetSettings + @"\ZoneMap\Ranges");
+            ranges.CreateSubKey("Range1").SetValue(":Range", "10.0.0.1");
+            ranges.CreateSubKey("Range2").SetValue(":Range", "192.168.20.133");
+            Registry.CurrentUser.CreateSubKey(Ui.InternetSettings + @"\ZoneMap\Domains\vendor-one.example").SetValue("*", 0);
+
+            Assert.EndsWith(Success, Continue());
+
+            Assert.Equal(new[] { "Range1", "Range2", "Range3", "Range4" }, ranges.GetSubKeyNames().OrderBy(n => n), StringComparer.OrdinalIgnoreCase);
+            Assert.Equal("10.0.0.1", ranges.OpenSubKey("Range1").GetValue(":Range"));
+            string[] drabevo = { "192.168.20.133", "192.168.120.133", "172.18.10.207" };
+            for (int i = 0; i < drabevo.Length; i++)
+            {
+                RegistryKey range = ranges.OpenSubKey("Range" + (i + 2));
+                Assert.Equal(drabevo[i], range.GetValue(":Range"));
+                Assert.Equal(2, range.GetValue("http"));
+                Assert.Equal(2, range.GetValue("https"));
+            }
+            RegistryKey zone = Registry.CurrentUser.OpenSubKey(Ui.InternetSettings + @"\Zones\2");
+            Assert.Equal(67, zone.GetValue("Flags"));
+            Assert.Equal(new byte[] { 0x00, 0x00, 0x03, 0x00 }, zone.GetValue("1C00"));
+            Assert.Equal(131072, zone.GetValue("1A00"));
+            Assert.Equal(0, zone.GetValue("CurrentLevel"));
+            Assert.Equal(160, Registry.CurrentUser.OpenSubKey(Ui.InternetSettings).GetValue("SecureProtocols"));
+            foreach (string domain in new[] { "vendor-one.example", "vendor-two.example" })
+            {
+                Assert.Equal(2, Registry.CurrentUser.OpenSubKey(Ui.InternetSettings + @"\ZoneMap\Domains\" + domain).GetValue("*"));
+            }
+            Assert.Equal(new[] { "[InternetShortcut]", "URL=https://portal.example" }, File.ReadAllLines(Path.Combine(Ui.Desktop, "LazerWeb3.url")));
+            Assert.StartsWith("https://portal.example\tBrowserConfig = 1; expires = ", File.ReadAllText(Ui.Cookies));
+        }
+
+        [Fact]
+        public void ContinueRemovesARegisteredActiveXControl()
+        {
+            string control = SeedControl();
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid).SetValue("", "Monitor Control");
+
+            Assert.EndsWith(Success, Continue());
+            Assert.False(File.Exists(control));
+        }
+
+        [Fact]
+        public void AControlThatCannotBeFoundIsReportedAndTheRunGoesOn()
+        {
+            string control = SeedControl();
+
+            string status = Continue();
+            Assert.Contains("Error deleting Monitor Control!", status);
+            Assert.EndsWith(Success, status);
+            Assert.True(File.Exists(control));
+        }
+
+        [Fact]
+        public void AFailureInsideContinueIsReported()
+        {
+            Environment.SetEnvironmentVariable("windir", null);
+
+            string status = Continue();
+            Assert.Contains("Error setting configuration!", status);
+            Assert.DoesNotContain(Success, status);
+        }
+
+        // Monitor.ocx in Downloaded Program Files, with the .inf that names its CLSID,
+        // in a folder of the ActiveX Cache.
+        string SeedControl()
+        {
+            File.WriteAllText(Path.Combine(downloaded, "Monitor.inf"), "[Monitor.ocx]\r\nclsid=" + Clsid + "\r\n");
+            Registry.LocalMachine.CreateSubKey(Ui.ActiveXCache).SetValue("0", downloaded);
+            string control = Path.Combine(downloaded, "Monitor.ocx");
+            File.WriteAllText(control, "control");
+            return control;
+        }
+    }
+}
