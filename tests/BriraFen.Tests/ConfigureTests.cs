@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,6 +17,10 @@ namespace BriraFen.Tests
         public void Dispose()
         {
             Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + Clsid, false);
+            foreach (Process ie in Process.GetProcessesByName("iexplore"))
+            {
+                ie.Kill();
+            }
         }
 
         static string Continue()
@@ -91,6 +96,48 @@ namespace BriraFen.Tests
             string status = Continue();
             Assert.Contains("Error setting configuration!", status);
             Assert.DoesNotContain(Success, status);
+        }
+
+        [Fact]
+        public void OkInTheWarningClosesInternetExplorerAndCloseReopensItAtThePortal()
+        {
+            Process ie = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iexplore"), "https://other.example");
+            using (Main form = Ui.Start())
+            {
+                Assert.Equal("WARNING: Internet Explorer Closing", Ui.Click(form, "ContinueBtn", "OK"));
+                Assert.True(ie.HasExited);
+                Assert.EndsWith(Success, Ui.Get<RichTextBox>(form, "StatusTxt").Text);
+
+                Ui.Click(form, "CloseBtn");
+                Assert.True(form.IsDisposed);
+            }
+            Process reopened = Process.GetProcessesByName("iexplore").Single();
+            Assert.Contains("https://portal.example", File.ReadAllText("/proc/" + reopened.Id + "/cmdline"));
+        }
+
+        [Fact]
+        public void CancelInTheWarningLeavesInternetExplorerAndTheControls()
+        {
+            string control = SeedControl();
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid).SetValue("", "Monitor Control");
+            Process ie = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iexplore"));
+            using (Main form = Ui.Start())
+            {
+                Assert.Equal("WARNING: Internet Explorer Closing", Ui.Click(form, "ContinueBtn", "Cancel"));
+                Assert.Contains("DRABEVO ActiveX controls were not deleted!", Ui.Get<RichTextBox>(form, "StatusTxt").Text);
+                Assert.True(Ui.Get<Button>(form, "CloseBtn").Visible);
+            }
+            Assert.False(ie.HasExited);
+            Assert.True(File.Exists(control));
+        }
+
+        [Fact]
+        public void CancelClosesTheWindowAndChangesNothing()
+        {
+            Main form = Ui.Start();
+            Ui.Click(form, "CancelBtn");
+            Assert.True(form.IsDisposed);
+            Assert.Null(Registry.CurrentUser.OpenSubKey(Ui.InternetSettings));
         }
 
         // Monitor.ocx in Downloaded Program Files, with the .inf that names its CLSID,
