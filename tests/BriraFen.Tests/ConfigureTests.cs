@@ -70,8 +70,7 @@ namespace BriraFen.Tests
         [Fact]
         public void ContinueRemovesARegisteredActiveXControl()
         {
-            string control = SeedControl();
-            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid).SetValue("", "Monitor Control");
+            string control = SeedControl(registered: true);
 
             Assert.EndsWith(Success, Continue());
             Assert.False(File.Exists(control));
@@ -80,7 +79,7 @@ namespace BriraFen.Tests
         [Fact]
         public void AControlThatCannotBeFoundIsReportedAndTheRunGoesOn()
         {
-            string control = SeedControl();
+            string control = SeedControl(registered: false);
 
             string status = Continue();
             Assert.Contains("Error deleting Monitor Control!", status);
@@ -118,8 +117,7 @@ namespace BriraFen.Tests
         [Fact]
         public void CancelInTheWarningLeavesInternetExplorerAndTheControls()
         {
-            string control = SeedControl();
-            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid).SetValue("", "Monitor Control");
+            string control = SeedControl(registered: true);
             Process ie = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "iexplore"));
             using (Main form = Ui.Start())
             {
@@ -141,9 +139,13 @@ namespace BriraFen.Tests
         }
 
         // Monitor.ocx in Downloaded Program Files, with the .inf that names its CLSID,
-        // in a folder of the ActiveX Cache.
-        string SeedControl()
+        // in a folder of the ActiveX Cache; registered: its CLSID names it under HKCR.
+        string SeedControl(bool registered)
         {
+            if (registered)
+            {
+                Registry.ClassesRoot.CreateSubKey(@"CLSID\" + Clsid).SetValue("", "Monitor Control");
+            }
             File.WriteAllText(Path.Combine(downloaded, "Monitor.inf"), "[Monitor.ocx]\r\nclsid=" + Clsid + "\r\n");
             Registry.LocalMachine.CreateSubKey(Ui.ActiveXCache).SetValue("0", downloaded);
             string control = Path.Combine(downloaded, "Monitor.ocx");
