@@ -44,18 +44,21 @@ namespace BriraFen
 
             try
             {
+                X509Store rootCrtStore = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
                 try
                 {
                     string certPath = Path.Combine(Application.StartupPath, "AddTrustExternalCARoot.crt");
-                    X509Store rootCrtStore = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
                     X509Certificate2 rootCrt = new X509Certificate2(certPath);
                     rootCrtStore.Open(OpenFlags.ReadWrite);
                     rootCrtStore.Add(rootCrt);
-                    rootCrtStore.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    throw;
+                    MessageBox.Show(ex.Message.ToString());
+                }
+                finally
+                {
+                    rootCrtStore.Close();
                 }
 
                 try
@@ -76,9 +79,9 @@ namespace BriraFen
                 }
 
                 securitySettings.Add(new SecuritySetting() { Name = "1001", Value = 0, Kind = null });
-                securitySettings.Add(new SecuritySetting() { Name = "1004", Value = 0, Kind = null });
+                securitySettings.Add(new SecuritySetting() { Name = "1004", Value = 3, Kind = null });
                 securitySettings.Add(new SecuritySetting() { Name = "1200", Value = 0, Kind = null });
-                securitySettings.Add(new SecuritySetting() { Name = "1201", Value = 0, Kind = null });
+                securitySettings.Add(new SecuritySetting() { Name = "1201", Value = 3, Kind = null });
                 securitySettings.Add(new SecuritySetting() { Name = "1206", Value = 0, Kind = null });
                 securitySettings.Add(new SecuritySetting() { Name = "1207", Value = 0, Kind = null });
                 securitySettings.Add(new SecuritySetting() { Name = "1208", Value = 0, Kind = null });
@@ -139,7 +142,7 @@ namespace BriraFen
                 securitySettings.Add(new SecuritySetting() { Name = "2600", Value = 0, Kind = null });
                 securitySettings.Add(new SecuritySetting() { Name = "CurrentLevel", Value = 0, Kind = null });
 
-                string host = "https://portal.example";
+                string host = "portal.example";
                 bool exists = false;
                 foreach (string arr in DrabevoIPRanges)
                 {
@@ -227,6 +230,7 @@ namespace BriraFen
                 int ra = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ZoneMap\\Ranges").SubKeyCount + 1;
                 for (var i = 0; i < DrabevoIPRanges.Length - 1; i++)
                 {
+                    while (Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ZoneMap\\Ranges\\Range" + ra) != null) { ra++; }
                     rangesKey = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ZoneMap\\Ranges\\Range" + ra);
                     rangesKey.SetValue(":Range", DrabevoIPRanges[i]);
                     rangesKey.SetValue("http", 2);
@@ -236,7 +240,7 @@ namespace BriraFen
                     ra++;
                 }
                 internetSettingsKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
-                internetSettingsKey.SetValue("SecureProtocols", (160), RegistryValueKind.DWord);
+                internetSettingsKey.SetValue("SecureProtocols", (2720), RegistryValueKind.DWord);
                 internetSettingsKey.Close();
                 internetSettingsKey = null;
                 #endregion
@@ -518,7 +522,7 @@ namespace BriraFen
 
             foreach (string path in paths){
                 foreach (string file in Directory.GetFiles(path, "*.inf")){
-                    Data = File.OpenText(file).ReadToEnd();
+                    Data = File.ReadAllText(file);
                     _res = "{" + GetTextBetween(Data, "{", "}") + "}";
                     if (GetControlName(_res) == ControlName){
                         return _res;
@@ -543,7 +547,7 @@ namespace BriraFen
         public static string GetControlName(string CLSID) {
             string _regPath = "CLSID\\" + CLSID;
             RegistryKey _registry = Registry.ClassesRoot;
-            return (string)_registry.OpenSubKey(_regPath).GetValue(string.Empty);
+            return (string)_registry.OpenSubKey(_regPath)?.GetValue(string.Empty);
         }
 
         public static string[] GetFolderPaths() {

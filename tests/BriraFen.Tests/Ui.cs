@@ -56,7 +56,7 @@ namespace BriraFen.Tests
 
         // Runs the action; a message box that it opens is answered with the named button.
         // Returns that box's caption, or null when none opened.
-        static string Answering(string answer, Action action)
+        public static string Answering(string answer, Action action)
         {
             string caption = null;
             using (Timer timer = new Timer { Interval = 50 })
