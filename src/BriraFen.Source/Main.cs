@@ -144,9 +144,9 @@ namespace BriraFen
 
                 string host = "portal.example";
                 bool exists = false;
-                foreach (string arr in DrabevoIPRanges)
+                foreach (string range in DrabevoIPRanges)
                 {
-                    if (arr == host)
+                    if (range == host)
                     {
                         exists = true;
                     }
@@ -158,9 +158,9 @@ namespace BriraFen
                 }
 
                 exists = false;
-                foreach (string arr in DrabevoDomains)
+                foreach (string domain in DrabevoDomains)
                 {
-                    if (arr == host)
+                    if (domain == host)
                     {
                         exists = true;
                     }
@@ -256,16 +256,16 @@ namespace BriraFen
                 if (mapKey != null)
                 {
                     rangeNames = mapKey.GetSubKeyNames();
-                    foreach (string gd in DrabevoDomains)
+                    foreach (string domain in DrabevoDomains)
                     {
                         foreach (string rn in rangeNames)
                         {
-                            if (rn == gd)
+                            if (rn == domain)
                             {
-                                StatusTxt.AppendText("\r\nDeleting DRABEVO Domain *." + gd + "...");
+                                StatusTxt.AppendText("\r\nDeleting DRABEVO Domain *." + domain + "...");
                                 StatusTxt.Select(StatusTxt.Text.Length, 1);
                                 StatusTxt.ScrollToCaret();
-                                DeleteKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Domains\" + gd);
+                                DeleteKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Domains\" + domain);
                             }
                         }
                     }
@@ -445,10 +445,10 @@ namespace BriraFen
 
         private void DeleteKey(string RegKey)
         {
-            string[] ranges = Registry.CurrentUser.OpenSubKey(RegKey).GetSubKeyNames();
-            if (ranges.Length > 0)
+            string[] subKeyNames = Registry.CurrentUser.OpenSubKey(RegKey).GetSubKeyNames();
+            if (subKeyNames.Length > 0)
             {
-                foreach (string key in ranges)
+                foreach (string key in subKeyNames)
                 {
                     DeleteKey(RegKey + @"\" + key);
                 }
@@ -517,15 +517,15 @@ namespace BriraFen
 
         public static string GetCLSID(string ControlName){
             string Data = string.Empty;
-            string _res = null;
+            string clsid = null;
             string[] paths = GetFolderPaths();
 
             foreach (string path in paths){
                 foreach (string file in Directory.GetFiles(path, "*.inf")){
                     Data = File.ReadAllText(file);
-                    _res = "{" + GetTextBetween(Data, "{", "}") + "}";
-                    if (GetControlName(_res) == ControlName){
-                        return _res;
+                    clsid = "{" + GetTextBetween(Data, "{", "}") + "}";
+                    if (GetControlName(clsid) == ControlName){
+                        return clsid;
                     }
                 }
             }
@@ -553,12 +553,12 @@ namespace BriraFen
         public static string[] GetFolderPaths() {
             RegistryKey _registry = Microsoft.Win32.Registry.LocalMachine;
             string[] valueNames = _registry.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ActiveX Cache").GetValueNames();
-            string[] strArray2 = new string[valueNames.Length];
+            string[] folderPaths = new string[valueNames.Length];
 
             for (int i = 0; i < valueNames.Length; i++) {
-                strArray2[i] = (string)_registry.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ActiveX Cache").GetValue(valueNames[i]);
+                folderPaths[i] = (string)_registry.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings\\ActiveX Cache").GetValue(valueNames[i]);
             }
-            return strArray2;
+            return folderPaths;
         }
         #endregion
 
