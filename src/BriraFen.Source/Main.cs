@@ -54,7 +54,7 @@ namespace BriraFen
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message.ToString());
+                    MessageBox.Show(ex.Message);
                 }
                 finally
                 {
@@ -175,7 +175,7 @@ namespace BriraFen
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -240,7 +240,7 @@ namespace BriraFen
                     ra++;
                 }
                 internetSettingsKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
-                internetSettingsKey.SetValue("SecureProtocols", (2720), RegistryValueKind.DWord);
+                internetSettingsKey.SetValue("SecureProtocols", 2720, RegistryValueKind.DWord);
                 internetSettingsKey.Close();
                 internetSettingsKey = null;
                 #endregion
@@ -356,8 +356,7 @@ namespace BriraFen
 
                 foreach (var control in activeXControls)
                 {
-                    string downloadFilesPath = "";
-                    downloadFilesPath = string.Format(programFilesDirectory, control.Value);
+                    string downloadFilesPath = string.Format(programFilesDirectory, control.Value);
                     try
                     {
                         StatusTxt.AppendText("\r\nDeleting " + control.Key + "...");
@@ -388,7 +387,6 @@ namespace BriraFen
                 var desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
                 using (StreamWriter writer = new StreamWriter(Path.Combine(desktop, "LazerWeb3.url")))
                 {
-                    string app = System.Reflection.Assembly.GetExecutingAssembly().Location;
                     writer.WriteLine("[InternetShortcut]");
                     writer.WriteLine("URL="+thisUrl);
                     writer.Flush();
@@ -405,13 +403,12 @@ namespace BriraFen
                 InternetSetCookie(thisUrl, null, "BrowserConfig = 1; expires = " + DateTime.Now.AddDays(365).ToString("R"));
 
                 WebBrowser configBrowser = new WebBrowser();
-                string url = thisUrl;
                 string headers = "User-Agent: Mozilla/5.0 (iPhone; U; CPU iPhone OS 3_0 like Mac OS X; en-us) AppleWebKit /528.18 (KHTML, like Gecko) Mobile/7A341" +
                         System.Environment.NewLine + "Accept: application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5" +
                         System.Environment.NewLine + "Accept-Language: en-gb";
                 if (configBrowser.Document == null)
                 {
-                    configBrowser.Navigate(url, null, null, headers);
+                    configBrowser.Navigate(thisUrl, null, null, headers);
                 }
             }
             catch (Exception ex)
